@@ -48,6 +48,7 @@ namespace SurvivorTemplate
             private void Awake()
             {
                 Assets.PopulateAssets();
+                Hook.Hooks();
                 On.RoR2.SurvivorCatalog.Init += (orig) =>
                 {
                     // The original init has to run first, or the wisp survivor would not be
