@@ -194,12 +194,12 @@ namespace SurvivorTemplate
                 bodySkins[(int)BodyCatalog.FindBodyIndex(target)] = new SkinDef[] { skindef };
                 Reflection.SetFieldValue(typeof(BodyCatalog), "skins", bodySkins);
 
-                GameObject obj = BodyCatalog.FindBodyPrefab("FubukiMods/RogueWisp");
-                ModelLocator component = obj.GetComponent<ModelLocator>();
+                GameObject bodyPrefab = BodyCatalog.FindBodyPrefab("FubukiMods/RogueWisp");
+                ModelLocator modelLocator = bodyPrefab.GetComponent<ModelLocator>();
                 // The prefab's skin controller is also overwritten so that models spawned from it
                 // only know the new skin, and skin index 0 means this one.
-                ModelSkinController roro = component.modelBaseTransform.GetComponentInChildren<ModelSkinController>();
-                roro.skins = new SkinDef[] { skindef };
+                ModelSkinController prefabSkinController = modelLocator.modelBaseTransform.GetComponentInChildren<ModelSkinController>();
+                prefabSkinController.skins = new SkinDef[] { skindef };
 
             }
             #endregion
