@@ -21,7 +21,7 @@ namespace SurvivorTemplate
     internal class Assets
     {
         public static AssetBundle MainAssetBundle = null;
-        public static AssetBundle MainAssetBundle2 = null;
+        public static AssetBundle IconAssetBundle = null;
         public static void PopulateAssets()
         {
             // The null checks keep a second call from loading a bundle again, since Unity refuses
@@ -36,11 +36,11 @@ namespace SurvivorTemplate
                 }
             }
 
-            if (MainAssetBundle2 == null)
+            if (IconAssetBundle == null)
             {
                 using (var assetStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("RogueBondrewd.bondrewdicon"))
                 {
-                    MainAssetBundle2 = AssetBundle.LoadFromStream(assetStream);
+                    IconAssetBundle = AssetBundle.LoadFromStream(assetStream);
                 }
             }
         }

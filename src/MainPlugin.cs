@@ -80,7 +80,7 @@ namespace SurvivorTemplate
                 var targetBody = survivorDef.bodyPrefab.GetComponent<CharacterBody>();
                 Debug.LogWarning(targetBody.baseNameToken);
                 targetBody.baseNameToken = "BONDREWD_SURVIVOR_NAME";
-                targetBody.portraitIcon = Assets.MainAssetBundle2.LoadAsset<Sprite>("bodyIcon").texture;
+                targetBody.portraitIcon = Assets.IconAssetBundle.LoadAsset<Sprite>("bodyIcon").texture;
 
 
                 // The indices used below assume this renderer order, including inactive children;

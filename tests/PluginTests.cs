@@ -25,7 +25,7 @@ public class PluginTests
         Assert.NotNull(bundleMaterial.GetTexture("_MainTex"));
         Assert.NotNull(bundleMaterial.GetTexture("_EmissionMap"));
         Assert.NotNull(Assets.MainAssetBundle.LoadAsset<Mesh>("Bondrewd"));
-        Assert.NotNull(Assets.MainAssetBundle2.LoadAsset<Sprite>("bodyIcon"));
+        Assert.NotNull(Assets.IconAssetBundle.LoadAsset<Sprite>("bodyIcon"));
     }
 
     [Fact]
@@ -34,7 +34,7 @@ public class PluginTests
         var body = survivor.bodyPrefab.GetComponent<CharacterBody>();
         Assert.Equal("Bondrewd", Language.GetString(survivor.displayNameToken));
         Assert.Equal("Bondrewd", Language.GetString(body.baseNameToken));
-        Assert.Same(Assets.MainAssetBundle2.LoadAsset<Sprite>("bodyIcon").texture, body.portraitIcon);
+        Assert.Same(Assets.IconAssetBundle.LoadAsset<Sprite>("bodyIcon").texture, body.portraitIcon);
     }
 
     [Fact]
@@ -64,8 +64,8 @@ public class PluginTests
     [Fact]
     public void SecondPopulateAssetsKeepsTheLoadedBundles()
     {
-        var bundles = new[] { Assets.MainAssetBundle, Assets.MainAssetBundle2 };
+        var bundles = new[] { Assets.MainAssetBundle, Assets.IconAssetBundle };
         Assets.PopulateAssets();
-        Assert.Equal(bundles, new[] { Assets.MainAssetBundle, Assets.MainAssetBundle2 });
+        Assert.Equal(bundles, new[] { Assets.MainAssetBundle, Assets.IconAssetBundle });
     }
 }
